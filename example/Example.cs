@@ -20,8 +20,7 @@ public static class Example {
 		crate.transform.children.Add(new GameObject().transform);
 		AirDropController air = crate.AddComponent<AirDropController>();
 		air.trigger = crate.AddComponent<Collider>();
-		air.bones = crate.AddComponent<Collider>();
-		air.bones.enabled = false;
+		(air.bones = crate.AddComponent<Collider>()).enabled = false;
 		air.itemsPrefab = new GameObject[]{Pickup(Grenade), Pickup(Launcher), Pickup(None), Pickup(Rifle), Pickup(Auto)};
 		air.items = new Item[4];
 		return air;
