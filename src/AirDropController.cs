@@ -86,6 +86,7 @@ public class AirDropController : Photon.MonoBehaviour {
 			// Assumes the first child is the parachute.
 			Destroy(transform.GetChild(0).gameObject);
 			destrP = true;
+			onEarth = true;
 		}
 	}
 

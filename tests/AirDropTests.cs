@@ -42,4 +42,17 @@ public class AirDropTests {
 		Assert.False(air.trigger.enabled || air.locked);
 		Assert.Equal(-1, PlayerPrefs.GetInt("Keys"));
 	}
+
+	[Fact]
+	public void TheEmptiedCrateIsRemoved(){
+		Example.Land(air);
+		foreach(GameObject pickup in air.pickups){
+			air.SendMessage("Update");
+			Assert.False(air.gameObject == null);
+			if(pickup != null)
+				PhotonNetwork.Destroy(pickup);
+		}
+		air.SendMessage("Update");
+		Assert.True(air.gameObject == null);
+	}
 }
