@@ -28,8 +28,7 @@ public static class Example {
 
 	public static void Land(AirDropController air){
 		air.SendMessage("Start");
-		for(int i=0; i < 2; i++)
-			air.SendMessage("OnCollisionEnter", new Collision());
+		air.SendMessage("OnCollisionEnter", new Collision());
 	}
 
 	static void Main(){

@@ -17,13 +17,11 @@ public class AirDropController : Photon.MonoBehaviour {
 			if(i == 3)	{
 				// Slot 3 picks prefab 3 or 4 (Random.Range with ints excludes the max), gets 30 to
 				// 59 as its value and a full magazine.
-				items[i] = itemsPrefab[Random.Range(3, 5)].GetComponent<PickupController>().item;
+				items[i] = itemsPrefab[Random.Range(3, 5)].GetComponent<PickupController>().item.Copy();
 				items[i].itemValue = Random.Range(30, 60);
 				items[i].currAmo = items[i].maxAmo;
 			}else {
-				// Item is a class, so this edits the prefab's own Item instance rather than a
-				// copy.
-				items[i] = itemsPrefab[i].GetComponent<PickupController>().item;
+				items[i] = itemsPrefab[i].GetComponent<PickupController>().item.Copy();
 				if(items[i].itemType == Item.ItemType.Grenade || items[i].itemType == Item.ItemType.Medic)
 					items[i].itemValue = 1;
 				else if(items[i].itemType == Item.ItemType.Launcher){
@@ -127,4 +125,6 @@ public class Item{
 	}
 
 	public Item(){}
+
+	public Item Copy(){ return (Item)MemberwiseClone(); }
 }

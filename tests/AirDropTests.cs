@@ -8,7 +8,7 @@ public class AirDropTests {
 	[Fact]
 	public void StartStocksTheSlotsAndDrops(){
 		air.SendMessage("Start");
-		Assert.Equal(new[]{1, 30}, new[]{air.items[0].itemValue, air.items[3].currAmo});
+		Assert.Equal(new[]{1, 30, 0}, new[]{air.items[0].itemValue, air.items[3].currAmo, air.itemsPrefab[0].GetComponent<PickupController>().item.itemValue});
 		Assert.InRange(air.items[3].itemValue, 30, 59);
 		Assert.False(air.GetComponent<Rigidbody>().isKinematic);
 	}
